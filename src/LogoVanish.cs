@@ -3,7 +3,7 @@ using UnityEngine;
 public class LogoVanish : MonoBehaviour {
 
 	void Start() {
-		_sprite.Color = new Color(_sprite.Color.r, _sprite.Color.g, 0);
+		_sprite.Color = new Color(_sprite.Color.r, _sprite.Color.g, _sprite.Color.b, 0);
 	}
 
 	private float timer;
