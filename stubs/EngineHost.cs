@@ -55,15 +55,14 @@ namespace UnityEngine
         {
             Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 25);
             Time.time += Time.deltaTime;
-            foreach (var behaviour in Behaviours().Where(b => b._awoken && !b._started))
+            foreach (var behaviour in Behaviours().Where(b => b._awoken && !b._started && Live(b)))
             {
-                if (!Live(behaviour) || behaviour._started) continue;
                 behaviour._started = true;
                 Send(behaviour, "Start");
             }
             if (input != null) input();
-            foreach (var behaviour in Behaviours().Where(b => b._started))
-                if (Live(behaviour)) Send(behaviour, "Update");
+            foreach (var behaviour in Behaviours().Where(b => b._started && Live(b)))
+                Send(behaviour, "Update");
             foreach (var coroutine in _coroutines.ToList())
             {
                 if (coroutine._owner._destroyed) _coroutines.Remove(coroutine);
