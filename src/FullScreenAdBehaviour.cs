@@ -41,7 +41,7 @@ public class FullScreenAdBehaviour : MonoBehaviour {
 	void Start () {
 		Debug.Log ("Starting Fullscreen ads manager");
 		
-		UnityEngine.Random.seed = (int) Time.realtimeSinceStartup*100;
+		UnityEngine.Random.seed = (int) (Time.realtimeSinceStartup*100);
 		// Returning from the shop counts as an ad already played; the key is removed so this
 		// applies to one visit only.
 		if (SceneChangeParameters._parameters.ContainsKey("COMING_FROM_SHOP"))
@@ -63,7 +63,11 @@ public class FullScreenAdBehaviour : MonoBehaviour {
 		if(_adPlayed || _level<_lvlWhenToShowAds) 
 			return;
 		if(!Application.loadedLevelName.Equals("UpgradeScene"))
+		{
+			DisableAdmob();
 			DestroyImmediate(this);
+			return;
+		}
 		counter += Time.deltaTime;
 		noResetcounter += Time.deltaTime;
 		if(counter>=rechecktime){

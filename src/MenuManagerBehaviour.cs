@@ -19,7 +19,7 @@ public class MenuManagerBehaviour : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        Screen.sleepTimeout = 0;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 25;
         _loadingLevel = false;
 
@@ -64,11 +64,13 @@ public class MenuManagerBehaviour : MonoBehaviour {
     private void OnOnBackCancelled()
     {
         EtceteraAndroidManager.alertButtonClickedEvent -= OnOnBackDone;
+        EtceteraAndroidManager.alertCancelledEvent -= OnOnBackCancelled;
     }
 
     private void OnOnBackDone(string param)
     {
         EtceteraAndroidManager.alertButtonClickedEvent -= OnOnBackDone;
+        EtceteraAndroidManager.alertCancelledEvent -= OnOnBackCancelled;
         
         // Compares against the same localized label passed to showAlert, so both must use the same
         // key.

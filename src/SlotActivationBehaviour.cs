@@ -25,7 +25,7 @@ public class SlotActivationBehaviour : MonoBehaviour
         PlayerSlotSettings slot = psmb.GetSlot(_slotId);
 
         var levelSettings = GoogleLevelManager.GetLevelSettings();
-        int levelCount = levelSettings._levelSettings.Count;
+        int levelCount = levelSettings != null ? levelSettings._levelSettings.Count : 0;
             
         // Only exactly 0 counts as new. Any other level shows the continue stats.
         if (slot._level == 0)
@@ -45,7 +45,7 @@ public class SlotActivationBehaviour : MonoBehaviour
             _textRetries.Text = slot._retries.ToString();
         }
         
-        if (levelSettings != null)
+        if (levelCount > 0)
         {
             // number of rounds
             int round = slot._level / levelCount;

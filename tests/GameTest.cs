@@ -9,8 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts with a fresh engine, empty prefs, no parameters, no alert handlers left by
-/// another test, an English locale, and what the game prints caught.
+/// Each test starts with a fresh engine, empty prefs, no parameters, the shipped level list, no
+/// alert handlers left by another test, an English locale, and what the game prints caught.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable
         EngineHost.SceneBuilder = Scenes.Build;
         PlayerPrefs.FilePath = _prefsFile;
         SceneChangeParameters._parameters.Clear();
+        typeof(GoogleLevelManager).GetField("_levelSettings", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 
     public void Dispose()

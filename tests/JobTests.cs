@@ -35,6 +35,16 @@ public class JobTests : GameTest
         Assert.False(Object("Slot1Continue").activeInHierarchy);
         Assert.False(Object("Slot0Start").activeInHierarchy);
         Assert.DoesNotContain("[alert]", Printed());
+
+        // A level sheet with no levels yet still lets every slot show.
+        string sheet = _prefsFile + ".csv";
+        File.WriteAllText(sheet, "id,name,scene,needs\n");
+        Prefs("playerSlot1_level=3", "GOOGLE_DOCS_LEVELS_URL=" + new Uri(sheet));
+        GoogleLevelManager.LoadGoogleDocs(false);
+        File.Delete(sheet);
+        Start("MainMenu");
+        Input("tap Play", "wait 1");
+        Assert.Equal("3", Object("Slot1Continue").GetComponents<SpriteText>()[1].Text);
     }
 
     [Fact]
@@ -154,6 +164,16 @@ public class JobTests : GameTest
     [Fact]
     public void J10_UpgradeSceneRequestsTheInterstitialOnceAndShowsIt()
     {
+        // Below the level, then eligible for AdMob in another scene: the kept component goes without a request.
+        Prefs("playerSlot0_level=1");
+        Start("UpgradeScene");
+        var ads = (FullScreenAdBehaviour)UnityEngine.Object.FindObjectOfType(typeof(FullScreenAdBehaviour));
+        Start("LevelMap");
+        do ads.OnChanceShowAd(2); while (Printed().Contains("chance show vungle"));
+        Input("wait 1");
+        Assert.DoesNotContain("interstitial requested", Printed());
+        Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(FullScreenAdBehaviour)));
+
         Prefs("playerSlot0_level=2");
         Start("UpgradeScene");
         Input("wait 1");
