@@ -21,7 +21,7 @@ public class FullScreenAdBehaviour : MonoBehaviour {
 	private bool _adPlayed;
 	enum _adTypes {NOAD, VUNGLE, ADMOB};
 
-	private _adTypes _showAdType = (_adTypes) _adTypes.ADMOB;
+	private _adTypes _showAdType = _adTypes.ADMOB;
 
 	// Use this for initialization
 	void Awake () 

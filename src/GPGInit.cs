@@ -4,7 +4,6 @@ using Prime31;
 public class GPGInit : MonoBehaviour
 {
 
-    public GPGInit() { }
     private GPGPlayerInfo _playerInfo;
 
     public void Start()

@@ -18,8 +18,8 @@ public class LevelMapLinesBehaviour : MonoBehaviour
         
         // Widths are tuned for a 1280-pixel-wide screen and scale with its width. At 1920 wide, 15
         // becomes 22.5 and 20 becomes 30.
-        float enabledWidth = ((float)Screen.width / 1280.0f) * _enabledWidth;
-        float disabledWidth = ((float)Screen.width / 1280.0f) * _disabledWidth;
+        float enabledWidth = (Screen.width / 1280.0f) * _enabledWidth;
+        float disabledWidth = (Screen.width / 1280.0f) * _disabledWidth;
 
         // left node
         List<LevelNodeBehaviour> levelNodes = new List<LevelNodeBehaviour>();
