@@ -52,7 +52,7 @@ public class LevelMapLinesBehaviour : MonoBehaviour
                     // The colour follows the needed level's state, not this node's.
                     if (otherLevel._state == LevelMapSettingState.DONE)
                     {
-                        VectorLine newVector = new VectorLine("donebla", new[] { pos1, pos2 }, _enabledMaterial, enabledWidth);
+                        VectorLine newVector = new VectorLine("done", new[] { pos1, pos2 }, _enabledMaterial, enabledWidth);
                         newVector.Draw3D();
                     }
                     else

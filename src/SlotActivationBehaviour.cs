@@ -75,13 +75,13 @@ public class SlotActivationBehaviour : MonoBehaviour
         
     }
 
-    private void OnDeleteSlot(string buttonTest)
+    private void OnDeleteSlot(string buttonText)
     {
         EtceteraAndroidManager.alertButtonClickedEvent -= OnDeleteSlot;
         // Both paths remove both handlers, so the next alert reaches only its own caller.
         EtceteraAndroidManager.alertCancelledEvent -= OnDeleteSlotCancelled;
 
-        if (buttonTest == "Yes")
+        if (buttonText == "Yes")
         {
             // delete it
             LoggerManager.Info("Deleting slot");

@@ -156,7 +156,7 @@ public class JobTests : GameTest
             new[] { "Node1", "Node2", "Node3", "Node5" }.Select(n => Object(n).GetComponent<PackedSprite>().PlayingAnim));
         var lines = Regex.Matches(Printed(), @"\[line\] .*").Select(m => m.Value.TrimEnd('\r')).ToList();
         Assert.Equal(5, lines.Count);
-        Assert.Contains("[line] donebla (-100.0, 100.0, 0.0) -> (-300.0, 0.0, 0.0) material enabled width 15", lines);
+        Assert.Contains("[line] done (-100.0, 100.0, 0.0) -> (-300.0, 0.0, 0.0) material enabled width 15", lines);
         Assert.Contains("[line] notdone (-100.0, -100.0, 0.0) -> (-100.0, 100.0, 0.0) material disabled width 20 texture scale 1", lines);
         Assert.Contains("[line] notdone (200.0, 0.0, 0.0) -> (-100.0, -100.0, 0.0) material disabled width 20 texture scale 1", lines);
     }
