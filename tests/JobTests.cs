@@ -10,7 +10,7 @@ using Xunit;
 public class JobTests : GameTest
 {
     [Fact]
-    public void J1_SlotPanelFadesInWithEachSlotAndBackFadesItOut()
+    public void SlotPanelFadesInWithEachSlotAndBackFadesItOut()
     {
         int levelCount = GoogleLevelManager.GetLevelSettings()._levelSettings.Count;
         Prefs("playerSlot1_level=3", "playerSlot1_coins=40", "playerSlot1_gas=7", "playerSlot1_retries=2", "playerSlot2_level=" + levelCount);
@@ -48,7 +48,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J2_NewSlotBecomesLevelOneAndOpensTheIntroAfterTheWait()
+    public void NewSlotBecomesLevelOneAndOpensTheIntroAfterTheWait()
     {
         Start("MainMenu");
         Input("tap Play", "wait 1", "tap Slot0Start", "tap Slot0Start", "wait 1");
@@ -66,7 +66,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J3_YesDeletesTheSlotForGood()
+    public void YesDeletesTheSlotForGood()
     {
         Prefs("playerSlot1_level=4", "playerSlot1_coins=9");
         Start("MainMenu");
@@ -85,7 +85,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J4_BackAsksToExitAndYesQuits()
+    public void BackAsksToExitAndYesQuits()
     {
         Start("MainMenu");
         Input("back");
@@ -96,7 +96,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J5_SceneButtonsStartTheirSceneAndOpenTheScreens()
+    public void SceneButtonsStartTheirSceneAndOpenTheScreens()
     {
         Start("LevelMap");
         Input("tap Upgrades", "wait 2.5");
@@ -111,7 +111,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J6_SettingsOverlayShowsAfterTheSignInCheckAndHides()
+    public void SettingsOverlayShowsAfterTheSignInCheckAndHides()
     {
         Start("MainMenu");
         Input("tap Settings");
@@ -122,7 +122,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J7_PlayGamesSignsInLoadsThePlayerAndUnlocksTheAchievements()
+    public void PlayGamesSignsInLoadsThePlayerAndUnlocksTheAchievements()
     {
         PlayGameServices.unlockedAchievements.Clear();
         Start("MainMenu");
@@ -134,7 +134,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J8_TheMenuIsGermanUnderAGermanLocale()
+    public void TheMenuIsGermanUnderAGermanLocale()
     {
         Environment.SetEnvironmentVariable("LANG", "de_DE.UTF-8");
         Start("MainMenu");
@@ -149,7 +149,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J9_LevelMapShowsEachNodesStateAndItsLines()
+    public void LevelMapShowsEachNodesStateAndItsLines()
     {
         Start("LevelMap");
         Assert.Equal(new[] { "done", "active", "active", "locked" },
@@ -162,7 +162,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_UpgradeSceneRequestsTheInterstitialOnceAndShowsIt()
+    public void UpgradeSceneRequestsTheInterstitialOnceAndShowsIt()
     {
         // Below the level, then eligible for AdMob in another scene: the kept component goes without a request.
         Prefs("playerSlot0_level=1");
@@ -184,7 +184,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_StartInterstitialUnlessPurchased()
+    public void StartInterstitialUnlessPurchased()
     {
         Start("MainMenu");
         Assert.Contains("[StartApp] ad shown", Printed());
@@ -195,14 +195,14 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_AskForReviewAtStart()
+    public void AskForReviewAtStart()
     {
         Start("MainMenu");
         Assert.Contains("[review prompt] after 2 launches and 2 hours, then every 100 hours: Please review / Do you want to rate this game?", Printed());
     }
 
     [Fact]
-    public void J13_DebugStartUpSyncLoadsTheSheets()
+    public void DebugStartUpSyncLoadsTheSheets()
     {
         string sheets = Path.Combine(AppContext.BaseDirectory, "SampleSheets");
         Prefs("GOOGLE_DOCS_LEVELS_URL=" + new Uri(Path.Combine(sheets, "levels.csv")), "GOOGLE_DOCS_BALANCE_URL=" + new Uri(Path.Combine(sheets, "balance.csv")));
@@ -223,7 +223,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_ClassicMenuLoadsASaveIntoTheSelectScene()
+    public void ClassicMenuLoadsASaveIntoTheSelectScene()
     {
         Prefs("_selectedCar0=3");
         Start("Menu");
@@ -242,7 +242,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_PressingColoursThePlayLabelAndTheTapRestoresIt()
+    public void PressingColoursThePlayLabelAndTheTapRestoresIt()
     {
         Start("MainMenu");
         Input("tap Play");
@@ -251,7 +251,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_LogoFadesInCloudsMoveDownAndTheScreenNeverSleeps()
+    public void LogoFadesInCloudsMoveDownAndTheScreenNeverSleeps()
     {
         Start("MainMenu");
         var logo = Object("Logo").GetComponent<PackedSprite>();
@@ -266,7 +266,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_UpgradeHelperReadsAndSavesTheSlotNamedByPlayerSlot()
+    public void UpgradeHelperReadsAndSavesTheSlotNamedByPlayerSlot()
     {
         Prefs("playerSlot0_level=1", "playerSlot2_level=5");
         Start("UpgradeScene");
